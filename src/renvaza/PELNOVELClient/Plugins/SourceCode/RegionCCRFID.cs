@@ -256,6 +256,17 @@ namespace DORTATEC.Integration
 
         public static void ChangeRegionText(String regionguid,String crmnum, String policenum)
         {
+            try
+            {
+                string strXml = "<Message name=\"changeregiontext\" from=\"\" to=\"\" regionguid=\"" + regionguid + "\" crmnum=\"" + crmnum + "\" policenum=\"" + policenum + "\"></Message>";
+                XmlDocument docXml = new XmlDocument();
+                docXml.LoadXml(strXml);
+                PublicMessage.CallClientMain((XmlNode)docXml.DocumentElement);
+            }
+            catch (Exception ex)
+            {
+                ErrorsAccess.Write(ex);
+            }
         }
         /// <summary>
         /// 改变显示状态
