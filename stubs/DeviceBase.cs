@@ -198,8 +198,15 @@ namespace DORTATEC
                 itemCopy.Name = "复制";
                 itemCopy.Click += delegate
                 {
-                    DataRow row = GetColoneInfo();
-                    row.Table.Rows.Add(row);
+                    try
+                    {
+                        DataRow row = GetColoneInfo();
+                        row.Table.Rows.Add(row);
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorsAccess.Write(ex);
+                    }
                 };
                 contextMenuDevice.Items.Add(itemCopy);
             }
@@ -218,9 +225,16 @@ namespace DORTATEC
         /// </summary>
         public void ResetInterfaceDeviceState()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<Message name=\"resetdevicestate\" from=\"\" to=\"\" addresscode=\"" + addressCode + "\" interfacename=\"" + interfaceName + "\"></Message>");
-            PublicMessage.CallClientMain(doc.DocumentElement);
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml("<Message name=\"resetdevicestate\" from=\"\" to=\"\" addresscode=\"" + addressCode + "\" interfacename=\"" + interfaceName + "\"></Message>");
+                PublicMessage.CallClientMain(doc.DocumentElement);
+            }
+            catch (Exception ex)
+            {
+                ErrorsAccess.Write(ex);
+            }
         }
     }
 }

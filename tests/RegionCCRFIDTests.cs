@@ -45,6 +45,19 @@ namespace DORTATEC.Tests
             return writer.ToString();
         }
 
+        /// <summary>
+        /// 设备图片在地图上显示的颜色.
+        /// </summary>
+        private static Color Shown(RegionCCRFID device)
+        {
+            Bitmap map = new Bitmap(40, 40);
+            using (Graphics g = Graphics.FromImage(map))
+            {
+                device.Draw(g);
+            }
+            return map.GetPixel(11, 21);
+        }
+
         private static XmlNode Event(string eventName, string tag)
         {
             XmlDocument doc = new XmlDocument();
@@ -82,9 +95,9 @@ namespace DORTATEC.Tests
                 g.Clear(Color.White);
                 device.Draw(g, 2);
             }
-            Assert.NotEqual(Color.White.ToArgb(), plain.GetPixel(15, 25).ToArgb());
-            Assert.Equal(Color.White.ToArgb(), zoomed.GetPixel(15, 25).ToArgb());
-            Assert.NotEqual(Color.White.ToArgb(), zoomed.GetPixel(35, 55).ToArgb());
+            Assert.NotEqual(Color.White.ToArgb(), plain.GetPixel(11, 21).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), zoomed.GetPixel(11, 21).ToArgb());
+            Assert.NotEqual(Color.White.ToArgb(), zoomed.GetPixel(21, 41).ToArgb());
         }
 
         [Fact]
@@ -99,6 +112,7 @@ namespace DORTATEC.Tests
 
             Assert.True(device.ProcessEvent(Event("故障", "")));
             Assert.Equal("images/CCRFID_Alarm.gif", device.imageURL);
+            Assert.True(Shown(device).R > 200);
             Assert.Equal(1, repaints);
             device.ProcessEvent(Event("布防", ""));
             Assert.Equal("布防", device.state1);
@@ -170,6 +184,7 @@ namespace DORTATEC.Tests
             RightManager.ArrayFuncation.Clear();
             string output = Output(() => device.contextMenuDevice.Items["复位"].PerformClick());
             Assert.Equal("images/CCRFID_Normal.gif", device.imageURL);
+            Assert.True(Shown(device).G > Shown(device).R);
             Assert.Equal("布防", device.state1);
             Assert.Contains("name=\"resetdevicestate\" from=\"\" to=\"\" addresscode=\"12\" interfacename=\"CCRFID接口\"", output);
             Assert.Contains("复位设备，设备名称：一号 地址码：12", output);
