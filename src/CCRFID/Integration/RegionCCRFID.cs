@@ -9,14 +9,14 @@ using DORTATEC;
 namespace DORTATEC.Integration
 {
     /// <summary>
-    /// Class RegionCC.
+    /// Class RegionCCRFID.
     /// </summary>
     public class RegionCCRFID : DeviceBase
     {
         /// <summary>
         /// 报警（消防）设备.
         /// </summary>
-        public string alrmDevice = "0";
+        public string alarmDevice = "0";
         /// <summary>
         /// 关键设备.
         /// </summary>
@@ -57,7 +57,7 @@ namespace DORTATEC.Integration
                     return false;
                 }
 
-                alrmDevice = dataRow["tag2"].ToString();
+                alarmDevice = dataRow["tag2"].ToString();
                 guanJian = dataRow["tag3"].ToString();
                 guanJianFlag = dataRow["tag4"].ToString();
                 m_strFloor = dataRow["tag5"].ToString();
@@ -335,7 +335,7 @@ namespace DORTATEC.Integration
 
                 if (strName == "ALARMDEVICE")
                 {
-                    this.alrmDevice = strValue;
+                    this.alarmDevice = strValue;
                 }
                 else if (strName == "GUANJIAN")
                 {
@@ -371,7 +371,7 @@ namespace DORTATEC.Integration
             {
                 if (strName == "ALARMDEVICE")
                 {
-                    return alrmDevice;
+                    return alarmDevice;
                 }
                 else if (strName == "GUANJIAN")
                 {

@@ -12,7 +12,7 @@ namespace DORTATEC.Integration
         private System.Windows.Forms.TextBox textBoxflag;
         private System.Windows.Forms.Label labelflag;
         private System.Windows.Forms.CheckBox checkBoxGuanJian;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label labelFloor;
         private DevComponents.Editors.IntegerInput integerInputFloor;
         private System.Windows.Forms.TextBox textBoxRegion;
         private System.Windows.Forms.Label labelRegion;
@@ -44,7 +44,7 @@ namespace DORTATEC.Integration
             this.textBoxflag = new System.Windows.Forms.TextBox();
             this.labelflag = new System.Windows.Forms.Label();
             this.checkBoxGuanJian = new System.Windows.Forms.CheckBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelFloor = new System.Windows.Forms.Label();
             this.integerInputFloor = new DevComponents.Editors.IntegerInput();
             this.textBoxRegion = new System.Windows.Forms.TextBox();
             this.labelRegion = new System.Windows.Forms.Label();
@@ -174,15 +174,15 @@ namespace DORTATEC.Integration
             this.checkBoxGuanJian.Text = "关键定位器";
             this.checkBoxGuanJian.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // labelFloor
             // 
-            this.label1.AutoSize = true;
-            this.label1.ForeColor = System.Drawing.Color.FromArgb(70, 70, 70);
-            this.label1.Location = new System.Drawing.Point(37, 382);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(41, 12);
-            this.label1.TabIndex = 59;
-            this.label1.Text = "楼层：";
+            this.labelFloor.AutoSize = true;
+            this.labelFloor.ForeColor = System.Drawing.Color.FromArgb(70, 70, 70);
+            this.labelFloor.Location = new System.Drawing.Point(37, 382);
+            this.labelFloor.Name = "labelFloor";
+            this.labelFloor.Size = new System.Drawing.Size(41, 12);
+            this.labelFloor.TabIndex = 59;
+            this.labelFloor.Text = "楼层：";
             // 
             // integerInputFloor
             // 
@@ -252,7 +252,7 @@ namespace DORTATEC.Integration
             this.Controls.Add(this.btnSave);
             this.Controls.Add(this.textBoxRegion);
             this.Controls.Add(this.labelRegion);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.labelFloor);
             this.Controls.Add(this.integerInputFloor);
             this.Controls.Add(this.radioButtonAlarm);
             this.Controls.Add(this.radioButtonNoAlarm);
@@ -260,7 +260,7 @@ namespace DORTATEC.Integration
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "RegionCCRFIDConfig";
             this.Size = new System.Drawing.Size(285, 473);
-            this.Load += new System.EventHandler(this.RegionCCRIDConfig_Load);
+            this.Load += new System.EventHandler(this.RegionCCRFIDConfig_Load);
             this.Controls.SetChildIndex(this.labelZuoBiao, 0);
             this.Controls.SetChildIndex(this.labelhengzuobiao, 0);
             this.Controls.SetChildIndex(this.labelgao, 0);
@@ -292,7 +292,7 @@ namespace DORTATEC.Integration
             this.Controls.SetChildIndex(this.txtDeviceName, 0);
             this.Controls.SetChildIndex(this.txtAddress, 0);
             this.Controls.SetChildIndex(this.integerInputFloor, 0);
-            this.Controls.SetChildIndex(this.label1, 0);
+            this.Controls.SetChildIndex(this.labelFloor, 0);
             this.Controls.SetChildIndex(this.labelRegion, 0);
             this.Controls.SetChildIndex(this.textBoxRegion, 0);
             this.Controls.SetChildIndex(this.btnSave, 0);

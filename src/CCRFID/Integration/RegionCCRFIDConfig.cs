@@ -277,7 +277,7 @@ namespace DORTATEC.Integration
             }
         }
 
-        private void RegionCCRIDConfig_Load(object sender, EventArgs e)
+        private void RegionCCRFIDConfig_Load(object sender, EventArgs e)
         {
 
         }
