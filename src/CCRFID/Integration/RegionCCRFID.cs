@@ -158,7 +158,7 @@ namespace DORTATEC.Integration
                 XmlDocument docAlarmNode = new XmlDocument();
                 docAlarmNode.LoadXml(strXmlAlarm);
 
-                base.Alarm((XmlNode)docAlarmNode.DocumentElement);
+                base.Alarm(docAlarmNode.DocumentElement);
             }
             catch (Exception ex)
             {
@@ -213,7 +213,7 @@ namespace DORTATEC.Integration
                     Alarm(xmlNodeEvent);
                     return true;
                 }
-                if (xmlNodeEvent.Attributes["eventname"].Value == "tongji")
+                if (strCommand == "tongji")
                 {
                 	TongJi(xmlNodeEvent);
                 	return true;
@@ -261,7 +261,7 @@ namespace DORTATEC.Integration
                 string strXml = "<Message name=\"changeregiontext\" from=\"\" to=\"\" regionguid=\"" + regionguid + "\" crmnum=\"" + crmnum + "\" policenum=\"" + policenum + "\"></Message>";
                 XmlDocument docXml = new XmlDocument();
                 docXml.LoadXml(strXml);
-                PublicMessage.CallClientMain((XmlNode)docXml.DocumentElement);
+                PublicMessage.CallClientMain(docXml.DocumentElement);
             }
             catch (Exception ex)
             {
@@ -423,8 +423,7 @@ namespace DORTATEC.Integration
             {
                 if (CommonTools.IsNum(addressCode))
                 {
-                    string strNewAddressCode = (int.Parse(addressCode) + 1).ToString();
-                    datarow["KW"] = strNewAddressCode;
+                    datarow["KW"] = (int.Parse(addressCode) + 1).ToString();
                 }
                 return datarow;
             }
@@ -465,7 +464,7 @@ namespace DORTATEC.Integration
                 string strXml = "<Message name=\"controldevice\" from=\"\" to=\"\" addresscode=\"" + this.addressCode + "\" command=\"" + strCommand + "\" tag=\"\" interfacename=\"" + this.interfaceName + "\"></Message>";
                 XmlDocument docXml = new XmlDocument();
                 docXml.LoadXml(strXml);
-                PublicMessage.CallClientMain((XmlNode)docXml.DocumentElement);
+                PublicMessage.CallClientMain(docXml.DocumentElement);
             }
             catch (Exception ex)
             {
@@ -480,8 +479,7 @@ namespace DORTATEC.Integration
                 base.OnRClick(e);
 
                 //判断是否有权限操作
-                bool isHadPermissions = RightManager.ArrayFuncation.Contains("布撤防");
-                if (isHadPermissions)
+                if (RightManager.ArrayFuncation.Contains("布撤防"))
                 {
                     if (!this.contextMenuDevice.Items.ContainsKey("布防"))
                     {

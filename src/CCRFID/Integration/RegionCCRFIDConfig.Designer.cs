@@ -223,10 +223,10 @@ namespace DORTATEC.Integration
             // 
             // btnSave
             // 
-            this.btnSave.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(160)))), ((int)(((byte)(220)))));
-            this.btnSave.ColorMouseOver = System.Drawing.Color.FromArgb(((int)(((byte)(1)))), ((int)(((byte)(146)))), ((int)(((byte)(255)))));
-            this.btnSave.ColorNormal = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(160)))), ((int)(((byte)(220)))));
-            this.btnSave.ColorSelect = System.Drawing.Color.FromArgb(((int)(((byte)(17)))), ((int)(((byte)(118)))), ((int)(((byte)(193)))));
+            this.btnSave.BackColor = System.Drawing.Color.FromArgb(80, 160, 220);
+            this.btnSave.ColorMouseOver = System.Drawing.Color.FromArgb(1, 146, 255);
+            this.btnSave.ColorNormal = System.Drawing.Color.FromArgb(80, 160, 220);
+            this.btnSave.ColorSelect = System.Drawing.Color.FromArgb(17, 118, 193);
             this.btnSave.DisplayText = "保存";
             this.btnSave.Font = new System.Drawing.Font("黑体", 9F);
             this.btnSave.Index = -1;
@@ -239,7 +239,7 @@ namespace DORTATEC.Integration
             this.btnSave.TabIndex = 111;
             this.btnSave.TabPanel = null;
             this.btnSave.TextAlign = System.Drawing.StringAlignment.Center;
-            this.btnSave.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(217)))), ((int)(((byte)(237)))), ((int)(((byte)(247)))));
+            this.btnSave.TextColor = System.Drawing.Color.FromArgb(217, 237, 247);
             this.btnSave.TextFont = new System.Drawing.Font("黑体", 10.5F);
             this.btnSave.TextLeft = 14;
             this.btnSave.TextTop = 6;

@@ -115,7 +115,7 @@ namespace DORTATEC.Integration
                     textBoxflag.Text = deviceBase.GetString("GUANJIANFLAG");
                     #endregion
 
-                    int floor = 1; ;
+                    int floor = 1;
                     Int32.TryParse(deviceBase.GetString("floor"), out floor);
                     integerInputFloor.Value = floor;
 
